@@ -33,11 +33,9 @@ namespace Ixlelin.Framework.Util
 			return HttpContext.Current == null ? "" : HttpContext.Current.Request[cName] ?? "";
 		}
 
-		// the database file named by the setting ZZDbName, beside the application when relative
-		public static string DbName()
-		{
-			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["ZZDbName"]);
-		}
+		// the database file named by the setting ZZDbName, beside the application when relative; read once
+		private static string ZZDB_NAME = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["ZZDbName"]);
+		public static string DbName() { return ZZDB_NAME; }
 	}
 
 	// Splits "a|b|c" items into key=value pairs, each item Base64-encoded when DecodeBase64 is set.
