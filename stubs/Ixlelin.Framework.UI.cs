@@ -403,7 +403,7 @@ namespace Ixlelin.Framework.UI
 	public class Window: AComponent
 	{
 		private const string ZZSTYLE = "body{font-family:sans-serif}table{border-collapse:collapse}th{text-align:left;padding:2px 6px}"
-			+ ".list td,.list th{border:1px solid #ccc;padding:2px 6px}.pointer{background:#ffd}.messages{color:#b00}.toolbar,.tabs,.lookup{margin:6px 0}";
+			+ ".list td,.list th{border:1px solid #ccc;padding:2px 6px}.pointer{background:#ffd}.messages{color:#b00}.toolbar,.tabs,.lookup{margin:6px 0}input[readonly]{background:#eee}";
 		private WebPanels _Panels = new WebPanels();
 		private AComponent _LookUp;
 		private AComponent _WebForm;
