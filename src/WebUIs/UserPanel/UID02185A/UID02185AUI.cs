@@ -70,7 +70,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "UID_CODE";
 
 					_UID02185AV.ZZPanels["UID02185A", "lookup"] = _UID02185AV.ZZLookup;
-					_UID02185AV.ZZPanels["UID02185A", "column"] = _UID02185AV.ZZLookup;
+					_UID02185AV.ZZPanels["UID02185A", "column"] = _UID02185AV.ZZWebOption;
 				}
 			}else
 			if(cDefined_Code=="PICKUP")
