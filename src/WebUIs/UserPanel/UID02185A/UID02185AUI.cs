@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using Dot.StreamObject;
-using Ixlelin.Framework.Bussiness;
 using Ixlelin.Framework.JScript;
 using Ixlelin.Framework.Database;
 using Ixlelin.Framework.Util;
