@@ -226,8 +226,6 @@ namespace Ixlelin.UserPanel {
 				return _Entity;		
 			}
 			
-			List<UID02185AE> _TempEntitys = new List<UID02185AE>();
-
 			CriteriaRetrieve	objRetrieveEntity = new CriteriaRetrieve(typeof(ZNTHEMEMEntity));
 			List<ZNTHEMEMEntity> objEntitys;
 			objRetrieveEntity.Top = objEventArgs.Top;
@@ -319,7 +317,7 @@ namespace Ixlelin.UserPanel {
 			this._DataPermission.AccessCondition(objCondition);
 
 			objEntitys = this.Trans.RetrieveEntitys<ZNTHEMEMEntity>(objRetrieveEntity);
-			Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...[" + (int)objEntitys.Count);
+			Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...[" + objEntitys.Count);
 
 			if (objEntitys.Count == 0 && objEventArgs.UDEF_CODE== "NEXT" )
 			{
@@ -354,7 +352,7 @@ namespace Ixlelin.UserPanel {
 			}
 			else
 			{	
-				ZNTHEMEMEntity objEntity = (ZNTHEMEMEntity)objEntitys[0];
+				ZNTHEMEMEntity objEntity = objEntitys[0];
 
 				Dot.StreamObject.ZZTrace.IXLELIN_DEBUG_LOG = true;
 				_Entity.THEME_CODE = objEntity.THEME_CODE;
