@@ -259,7 +259,6 @@ namespace Ixlelin.UserPanel
 		{
 			_UID02185AV.OnInit(objHttpContext);
 			base.DbName = _UID02185AV.DbName;
-			base.DbName = _UID02185AV.DbName;
 			base.ZZEventArgs = _UID02185AV.ZZEventArgs;
 
 			base.ZZVIEW_STATUS_CODE = _UID02185AV.ZZVIEW_STATUS_CODE;

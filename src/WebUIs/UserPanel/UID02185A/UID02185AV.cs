@@ -513,7 +513,6 @@ namespace Ixlelin.UserPanel {
 			((AComponent)objZNTHEMEM_XUID_CODE).Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 			((AComponent)objZNTHEMEM_XUID_CODE).Text = "UID02185A";
 			oXForm.AuthObject((AComponent)objZNTHEMEM_XUID_CODE);
-			string ZZlbl_XUID_CODE = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 
 			objXDepend.Process();
 			oXForm.AddXDepend(objXDepend.Depends);
