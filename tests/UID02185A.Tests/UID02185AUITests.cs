@@ -71,6 +71,11 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.Equal("", Messages(cPage));
 			Assert.Equal("VIEW", Field(cPage, "ZZVIEW_STATUS_CODE"));
 			Assert.Matches("<tr class=\"pointer\"><td>.*?</td><td>DARK</td>", cPage);
+
+			ZZDatabase.CreateAt(ZZGeneral.DbName(), "CREATE TRIGGER ZZFULL BEFORE INSERT ON ZNTHEMEM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+			cPage = Request(ZZADMIN + "ZZEventArgs=SAVE&ZZEventStatus=VIEW&ZZVIEW_STATUS_CODE=ADDNEW&Txt_ZNTHEMEM_COLUMN_NAME=UID_CODE" + cFields);
+			Assert.Contains("disk is full</li>", cPage);
+			Assert.Equal("ADDNEW", Field(cPage, "ZZVIEW_STATUS_CODE"));
 		}
 
 		[Fact]

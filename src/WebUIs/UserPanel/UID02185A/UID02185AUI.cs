@@ -242,11 +242,15 @@ namespace Ixlelin.UserPanel
 				}
 			}catch(Exception le)
 			{
+				_UID02185AV.Exceptions.Add(new LogisticException("UID02185A", le.GetType().Name, le.Message));
 				ZZTrace.Error(ZFILE_NAME, le);
 				try
 				{
 					this.Trans.RollBack();
-				}catch {}
+				}catch(Exception ne)
+				{
+					ZZTrace.Error(ZFILE_NAME, ne);
+				}
 			}
 			finally
 			{
