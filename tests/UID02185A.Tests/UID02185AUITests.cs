@@ -29,7 +29,7 @@ namespace Ixlelin.UserPanel.Tests
 			return HttpUtility.HtmlDecode(Regex.Match(cPage, "name=\"" + cName + "\" value=\"([^\"]*)\"").Groups[1].Value);
 		}
 
-		private static string Messages(string cPage) { return Regex.Match(cPage, "<ul class=\"messages\">(.*?)</ul>").Groups[1].Value; }
+		private static string Messages(string cPage) { return Regex.Match(cPage, "<ul class=\"messages\">(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value; }
 
 		[Fact]
 		public void OpensTheScreenWithItsList()
@@ -74,7 +74,7 @@ namespace Ixlelin.UserPanel.Tests
 
 			ZZDatabase.CreateAt(ZZGeneral.DbName(), "CREATE TRIGGER ZZFULL BEFORE INSERT ON ZNTHEMEM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
 			cPage = Request(ZZADMIN + "ZZEventArgs=SAVE&ZZEventStatus=VIEW&ZZVIEW_STATUS_CODE=ADDNEW&Txt_ZNTHEMEM_COLUMN_NAME=UID_CODE" + cFields);
-			Assert.Contains("disk is full</li>", cPage);
+			Assert.Contains("disk is full", Messages(cPage));
 			Assert.Equal("ADDNEW", Field(cPage, "ZZVIEW_STATUS_CODE"));
 		}
 
